@@ -130,16 +130,19 @@ void InvalidateRect(Window window, void *rect, int64_t erase)
 	XFlush(display);
 }
 
-/* The top-level window that has the input focus, else the root window. */
+/* The top-level window that has the input focus, else the root window. With the focus on
+ * PointerRoot, as without a window manager, the keyboard goes to the top-level under the pointer. */
 Window GetForegroundWindow(void)
 {
 	Window root = open_display() ? DefaultRootWindow(display) : 0, focus, parent, *children;
 	unsigned int count;
-	int revert;
+	int revert, x, y;
 	if (!root)
 		return 0;
 	XGetInputFocus(display, &focus, &revert);
-	if (focus == None || focus == PointerRoot)
+	if (focus == PointerRoot)
+		XQueryPointer(display, root, &parent, &focus, &x, &y, &x, &y, &count);
+	if (focus == None)
 		return root;
 	for (Window window = focus; window != root; window = parent)
 	{

@@ -841,6 +841,9 @@ namespace ScreenBite
 
 			// Settings are loaded before SetAppState so the hide option shows its saved value.
 			Settings.GetAppSettings();
+			// The saved place is kept: a start position would move the window again after Load.
+			this.StartPosition = FormStartPosition.Manual;
+			this.SetBounds(AppSettings.windowLeft, AppSettings.windowTop, AppSettings.windowWidth, AppSettings.windowHeight);
 
 			this.SetAppState();
 		}
@@ -853,6 +856,10 @@ namespace ScreenBite
 		private void MainForm_Closing(object sender, CancelEventArgs e)
 		{
 			// Settings are saved while closing, before the form is disposed.
+			AppSettings.windowLeft = this.Left;
+			AppSettings.windowTop = this.Top;
+			AppSettings.windowWidth = this.Width;
+			AppSettings.windowHeight = this.Height;
 			Settings.SaveAppSettings();
 		}
 		#endregion

@@ -50,6 +50,10 @@ namespace ScreenBite
 		public RectangleForm()
 		{
 			InitializeComponent();
+			// Maximized covers the screen only where a window manager maximizes, so the bounds
+			// cover it too.
+			this.StartPosition = FormStartPosition.Manual;
+			this.Bounds = Screen.PrimaryScreen.Bounds;
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 			SetStyle(ControlStyles.DoubleBuffer, false);
 			infoLabel.BackColor = Color.Transparent;
@@ -177,6 +181,8 @@ namespace ScreenBite
 			{
 				MyDrawReversibleRectangle(originalPoint, lastPoint);
 			}
+			else
+				lastPoint = originalPoint;
 			infoLabel.Visible = false;
 			// Hiding rather than closing keeps both points for SelectRectangle.
 			this.Visible = false;

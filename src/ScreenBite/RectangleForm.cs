@@ -184,8 +184,9 @@ namespace ScreenBite
 			else
 				lastPoint = originalPoint;
 			infoLabel.Visible = false;
-			// Hiding rather than closing keeps both points for SelectRectangle.
-			this.Visible = false;
+			// The result hides the dialog rather than closing it, which keeps both points for
+			// SelectRectangle. Under Mono, hiding it directly leaves the other forms disabled.
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

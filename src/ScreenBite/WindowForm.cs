@@ -173,7 +173,9 @@ namespace ScreenBite
 			if(hwndCaptured != IntPtr.Zero)
 				InvalidateRect(IntPtr.Zero, IntPtr.Zero, -1);
 			this.Cursor = Cursors.Default;
-			this.Visible = false;
+			// The result hides the dialog, as hiding it directly would, and under Mono also
+			// enables the other forms again.
+			this.DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>

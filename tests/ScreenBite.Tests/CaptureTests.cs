@@ -69,17 +69,18 @@ namespace ScreenBite.Tests
 		[Test]
 		public void RectangleDraggedUpwardsHoldsDraggedArea()
 		{
-			Xdotool("mousemove 150 700 mousedown 1 sleep 0.2 mousemove 100 650 sleep 0.2 mousemove 40 620 sleep 0.2 mouseup 1", 1);
+			Shell(1, "xdotool mousemove 150 700 mousedown 1 sleep 0.2 mousemove 100 650 sleep 0.2 mousemove 40 620 sleep 0.2 mouseup 1");
 			Click("captureRectangleMenuItem");
 			Bitmap image = Shot("Bite1");
 			Assert.AreEqual(new Size(110, 80), image.Size);
 			AssertFilled(image, target.BackColor);
+			Assert.IsTrue(form.Enabled);
 		}
 
 		[Test]
 		public void RectangleWithoutDragHoldsWholeScreen()
 		{
-			Xdotool("mousemove 150 700 click 1", 1);
+			Shell(1, "xdotool mousemove 150 700 click 1");
 			Click("captureRectangleMenuItem");
 			Assert.AreEqual(Screen.PrimaryScreen.Bounds.Size, Shot("Bite1").Size);
 		}
@@ -87,7 +88,7 @@ namespace ScreenBite.Tests
 		[Test]
 		public void ActiveWindowHoldsWindowUnderKeyboardFocus()
 		{
-			Xdotool("mousemove 100 660", 0);
+			Shell(0, "xdotool mousemove 100 660");
 			Click("captureActiveMenuItem");
 			Bitmap image = Shot("Bite1");
 			Assert.AreEqual(TargetBounds.Size, image.Size);
@@ -108,7 +109,7 @@ namespace ScreenBite.Tests
 					timer.Stop();
 					Control picture = (Control) typeof(WindowForm).GetField("selectPictureBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
 					Point start = picture.PointToScreen(new Point(16, 16));
-					Xdotool(String.Format("mousemove {0} {1} mousedown 1 sleep 0.3 mousemove 60 630 sleep 0.3 mousemove 100 660 sleep 0.3 mouseup 1", start.X, start.Y), 0.2);
+					Shell(0.2, String.Format("xdotool mousemove {0} {1} mousedown 1 sleep 0.3 mousemove 60 630 sleep 0.3 mousemove 100 660 sleep 0.3 mouseup 1", start.X, start.Y));
 				}
 			};
 			timer.Start();
@@ -117,6 +118,7 @@ namespace ScreenBite.Tests
 			Bitmap image = Shot("Bite1");
 			Assert.AreEqual(TargetBounds.Size, image.Size);
 			AssertFilled(image, target.BackColor);
+			Assert.IsTrue(form.Enabled);
 		}
 
 		[Test]

@@ -760,6 +760,23 @@ namespace ScreenBite
 			}
 		}
 
+		/// <summary>
+		/// Shortcut keys run their menu items here. Mono calls this outside the message dispatch
+		/// that raises ThreadException, so their errors are handed to the same dialog.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			try
+			{
+				return base.ProcessCmdKey(ref msg, keyData);
+			}
+			catch (Exception exception)
+			{
+				ApplicationThreadException(this, new ThreadExceptionEventArgs(exception));
+				return true;
+			}
+		}
+
 		#endregion
 
 		#region Constructor/destructor
@@ -894,6 +911,7 @@ namespace ScreenBite
 			// Files that are opened use their file name instead and do not advance it.
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
+			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureActiveWindow();
 
 			// The main window is shown again only after the image has been grabbed, so it never
@@ -936,6 +954,7 @@ namespace ScreenBite
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
+			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 			// Pending messages are handled so the closed selection dialog is gone before the
 			// selected area is read.
 			Application.DoEvents();
@@ -974,6 +993,7 @@ namespace ScreenBite
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
+			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureScreen();
 
 			if (AppSettings.hideCaptureWindow)
@@ -1021,6 +1041,7 @@ namespace ScreenBite
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
+			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 			Application.DoEvents();
 			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureRectangle(rectangle);
 			frmWindowForm.Close();
@@ -1058,8 +1079,8 @@ namespace ScreenBite
 			{
 				if (this.ActiveMdiChild != null)
 				{
-					// Close triggers the Disposed handler only for windows opened from files.
-					// Captures do not refresh state this way.
+					// Close disposes the child, and its Disposed handler refreshes the menu and
+					// toolbar state.
 					this.ActiveMdiChild.Close();
 				}
 				return;
@@ -1093,8 +1114,9 @@ namespace ScreenBite
 			// Edit menu item
 			if (sender == this.editCopyMenuItem)
 			{
-				// This cast assumes the active child is a BiteForm with an image. SetAppState
-				// keeps this item enabled only while a visible child is active.
+				// This cast assumes the active child is a BiteForm with an image. SetAppState,
+				// run again as each child is disposed, keeps this item enabled only while a
+				// visible child is active.
 				Clipboard.SetDataObject(((BiteForm) this.ActiveMdiChild).BitePictureBox.Image);
 				return;
 			}
@@ -1319,8 +1341,8 @@ namespace ScreenBite
 				Form frmNewForm = new BiteForm();
 				frmNewForm.MdiParent = this;
 				frmNewForm.Text = Path.GetFileName(openFileDialog.FileName);
-				// Closing a shot that was opened from a file updates the menu and toolbar state
-				// through SetAppState.
+				// Closing a shot updates the menu and toolbar state through SetAppState, as for
+				// captures.
 				frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 				((BiteForm) frmNewForm).BitePictureBox.Image = Image.FromFile(openFileDialog.FileName);
 				frmNewForm.Show();
@@ -1404,9 +1426,9 @@ namespace ScreenBite
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				// Bitmap is the fallback when the extension matches no case. The switch compares
-				// extensions exactly, so case matters.
+				// extensions in lower case, so case does not matter.
 				ImageFormat imageFormat = ImageFormat.Bmp;
-				switch (Path.GetExtension(saveFileDialog.FileName))
+				switch (Path.GetExtension(saveFileDialog.FileName).ToLowerInvariant())
 				{
 					case ".bmp":
 						imageFormat = ImageFormat.Bmp; 

@@ -57,14 +57,16 @@ namespace ScreenBite.Tests
 		}
 
 		/// <summary>
-		/// Runs xdotool on the display, after a delay when it has to answer a modal dialog.
+		/// Runs a shell script, such as xdotool commands on the display, and returns its exit code.
+		/// With a delay it returns at once, so that the script can answer a modal dialog.
 		/// </summary>
-		protected static Process Xdotool(string arguments, double delaySeconds)
+		internal static int Shell(double delaySeconds, string script)
 		{
-			Process process = Process.Start("sh", "-c \"sleep " + delaySeconds + "; xdotool " + arguments + "\"");
-			if (delaySeconds == 0)
-				process.WaitForExit();
-			return process;
+			Process process = Process.Start("sh", "-c \"sleep " + delaySeconds + "; " + script + "\"");
+			if (delaySeconds > 0)
+				return 0;
+			process.WaitForExit();
+			return process.ExitCode;
 		}
 	}
 }

@@ -16,14 +16,14 @@ namespace ScreenBite.Tests
 		}
 
 		[Test]
-		public void HideOptionAndBoundsComeBackAfterClose()
+		public void HideOptionAndBoundsComeBackAfterExit()
 		{
 			Click("optionsHideMenuItem");
 			Assert.IsFalse(MainForm.AppSettings.hideCaptureWindow);
 			Assert.IsFalse(Get<ToolBarButton>("hideToolBarButton").Pushed);
 			form.Bounds = new Rectangle(40, 50, 520, 460);
 			Pump(200);
-			form.Close();
+			Click("fileExitMenuItem");
 			MainForm.AppSettings.hideCaptureWindow = true;
 
 			form = new MainForm();

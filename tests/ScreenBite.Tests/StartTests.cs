@@ -1,5 +1,7 @@
 namespace ScreenBite.Tests
 {
+	using System.Diagnostics;
+	using System.IO;
 	using System.Windows.Forms;
 	using NUnit.Framework;
 
@@ -20,12 +22,38 @@ namespace ScreenBite.Tests
 		public void CapsLockShowsCap()
 		{
 			StatusBarPanel caps = Get<StatusBarPanel>("capsStatusBarPanel");
-			Xdotool("key Caps_Lock", 0);
+			Shell(0, "xdotool key Caps_Lock");
 			Pump(400);
 			Assert.AreEqual("CAP", caps.Text);
-			Xdotool("key Caps_Lock", 0);
+			Shell(0, "xdotool key Caps_Lock");
 			Pump(400);
 			Assert.AreEqual("", caps.Text);
+		}
+	}
+
+	[TestFixture]
+	public class ProgramTests
+	{
+		/// <summary>
+		/// The started program opens a picture it cannot read by its shortcut key: the error
+		/// reaches Main's Abort/Retry/Ignore dialog and the program keeps running.
+		/// </summary>
+		[Test]
+		public void ErrorReachesApplicationErrorDialog()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "not-a-picture.png");
+			File.WriteAllText(path, "not a picture");
+			Process program = Process.Start("mono", "'" + typeof(MainForm).Assembly.Location + "'");
+			try
+			{
+				Assert.AreEqual(0, MainFormFixture.Shell(0, "timeout 20 xdotool search --sync --name '^Screen Bite$' && xdotool sleep 1 mousemove 512 384 key ctrl+o sleep 2 type --delay 10 '" + path + "' && xdotool key Return && timeout 20 xdotool search --sync --name 'Application Error'"));
+				Assert.IsFalse(program.HasExited);
+			}
+			finally
+			{
+				program.Kill();
+				program.WaitForExit();
+			}
 		}
 	}
 }

@@ -10,40 +10,6 @@ namespace ScreenBite.Tests
 	[TestFixture]
 	public class FileEditViewWindowTests : MainFormFixture
 	{
-		private string folder;
-
-		[SetUp]
-		public void MakeFolder()
-		{
-			folder = Path.Combine(Path.GetTempPath(), "ScreenBiteTests");
-			if (Directory.Exists(folder))
-				Directory.Delete(folder, true);
-			Directory.CreateDirectory(folder);
-		}
-
-		/// <summary>
-		/// Answers the file dialog that the menu item opens with the path.
-		/// </summary>
-		private void ClickWithFileName(string menuItem, string path)
-		{
-			Shell(1.5, "xdotool mousemove 512 384 type --delay 10 '" + path + "'; xdotool key Return");
-			Click(menuItem);
-			Pump(200);
-		}
-
-		private string OpenGreenPicture()
-		{
-			string path = Path.Combine(folder, "green.png");
-			using (Bitmap picture = new Bitmap(30, 20))
-			{
-				using (Graphics graphics = Graphics.FromImage(picture))
-					graphics.Clear(Color.Lime);
-				picture.Save(path, ImageFormat.Png);
-			}
-			ClickWithFileName("fileOpenMenuItem", path);
-			return path;
-		}
-
 		private void AssertImageCommands(bool enabled)
 		{
 			foreach (string item in new string[] { "fileCloseMenuItem", "fileSaveMenuItem", "filePreviewMenuItem", "filePrintMenuItem", "editCopyMenuItem" })

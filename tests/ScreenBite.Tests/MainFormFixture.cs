@@ -2,6 +2,9 @@ namespace ScreenBite.Tests
 {
 	using System;
 	using System.Diagnostics;
+	using System.Drawing;
+	using System.Drawing.Imaging;
+	using System.IO;
 	using System.Reflection;
 	using System.Threading;
 	using System.Windows.Forms;
@@ -16,13 +19,44 @@ namespace ScreenBite.Tests
 	{
 		protected MainForm form;
 
+		/// <summary>
+		/// An empty folder for the pictures that a test writes.
+		/// </summary>
+		protected string folder = Path.Combine(Path.GetTempPath(), "ScreenBiteTests");
+
 		[SetUp]
 		public void OpenMainForm()
 		{
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			Directory.CreateDirectory(folder);
 			Registry.LocalMachine.DeleteSubKeyTree("Software\\ScreenBite", false);
 			form = new MainForm();
 			form.Show();
 			Pump(300);
+		}
+
+		/// <summary>
+		/// Answers the file dialog that the menu item opens with the path.
+		/// </summary>
+		protected void ClickWithFileName(string menuItem, string path)
+		{
+			Shell(1.5, "xdotool mousemove 512 384 type --delay 10 '" + path + "'; xdotool key Return");
+			Click(menuItem);
+			Pump(200);
+		}
+
+		protected string OpenGreenPicture()
+		{
+			string path = Path.Combine(folder, "green.png");
+			using (Bitmap picture = new Bitmap(30, 20))
+			{
+				using (Graphics graphics = Graphics.FromImage(picture))
+					graphics.Clear(Color.Lime);
+				picture.Save(path, ImageFormat.Png);
+			}
+			ClickWithFileName("fileOpenMenuItem", path);
+			return path;
 		}
 
 		[TearDown]

@@ -131,7 +131,8 @@ void InvalidateRect(Window window, void *rect, int64_t erase)
 }
 
 /* The top-level window that has the input focus, else the root window. With the focus on
- * PointerRoot, as without a window manager, the keyboard goes to the top-level under the pointer. */
+ * PointerRoot or the root window, as without a window manager, the keyboard goes to the top-level
+ * under the pointer. */
 Window GetForegroundWindow(void)
 {
 	Window root = open_display() ? DefaultRootWindow(display) : 0, focus, parent, *children;
@@ -140,7 +141,7 @@ Window GetForegroundWindow(void)
 	if (!root)
 		return 0;
 	XGetInputFocus(display, &focus, &revert);
-	if (focus == PointerRoot)
+	if (focus == PointerRoot || focus == root)
 		XQueryPointer(display, root, &parent, &focus, &x, &y, &x, &y, &count);
 	if (focus == None)
 		return root;

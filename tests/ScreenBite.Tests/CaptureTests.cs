@@ -49,12 +49,6 @@ namespace ScreenBite.Tests
 				Assert.AreEqual(colour.ToArgb(), image.GetPixel(point.X, point.Y).ToArgb(), point.ToString());
 		}
 
-		private void ClickToolBar(string button)
-		{
-			MethodInfo handler = typeof(MainForm).GetMethod("mainToolBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
-			handler.Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(button)) });
-		}
-
 		[Test]
 		public void ScreenFromToolBarHoldsWholeScreen()
 		{
@@ -98,23 +92,13 @@ namespace ScreenBite.Tests
 		[Test]
 		public void SelectedWindowHoldsWindowDraggedOnto()
 		{
-			Timer timer = new Timer();
-			timer.Interval = 300;
-			timer.Tick += delegate
+			WhenShown<WindowForm>(delegate(WindowForm picker)
 			{
-				foreach (Form open in Application.OpenForms)
-				{
-					if (!(open is WindowForm) || !open.Visible)
-						continue;
-					timer.Stop();
-					Control picture = (Control) typeof(WindowForm).GetField("selectPictureBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-					Point start = picture.PointToScreen(new Point(16, 16));
-					Shell(0.2, String.Format("xdotool mousemove {0} {1} mousedown 1 sleep 0.3 mousemove 60 630 sleep 0.3 mousemove 100 660 sleep 0.3 mouseup 1", start.X, start.Y));
-				}
-			};
-			timer.Start();
+				Control picture = (Control) typeof(WindowForm).GetField("selectPictureBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(picker);
+				Point start = picture.PointToScreen(new Point(16, 16));
+				Shell(0.2, String.Format("xdotool mousemove {0} {1} mousedown 1 sleep 0.3 mousemove 60 630 sleep 0.3 mousemove 100 660 sleep 0.3 mouseup 1", start.X, start.Y));
+			});
 			Click("captureSelectedMenuItem");
-			timer.Dispose();
 			Bitmap image = Shot("Bite1");
 			Assert.AreEqual(TargetBounds.Size, image.Size);
 			AssertFilled(image, target.BackColor);

@@ -90,6 +90,35 @@ namespace ScreenBite.Tests
 			Get<MenuItem>(menuItem).PerformClick();
 		}
 
+		protected void ClickToolBar(string button)
+		{
+			MethodInfo handler = typeof(MainForm).GetMethod("mainToolBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
+			handler.Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(button)) });
+		}
+
+		/// <summary>
+		/// Runs the action on the dialog of the type once it shows, while the test waits in its
+		/// ShowDialog.
+		/// </summary>
+		protected static void WhenShown<T>(Action<T> action) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open is T && open.Visible)
+					{
+						timer.Dispose();
+						action((T) open);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
 		/// <summary>
 		/// Runs a shell script, such as xdotool commands on the display, and returns its exit code.
 		/// With a delay it returns at once, so that the script can answer a modal dialog.

@@ -3,6 +3,7 @@ namespace ScreenBite.Tests
 	using System.Diagnostics;
 	using System.IO;
 	using System.Windows.Forms;
+	using Microsoft.Win32;
 	using NUnit.Framework;
 
 	[TestFixture]
@@ -43,10 +44,11 @@ namespace ScreenBite.Tests
 		{
 			string path = Path.Combine(Path.GetTempPath(), "not-a-picture.png");
 			File.WriteAllText(path, "not a picture");
-			Process program = Process.Start("mono", "'" + typeof(MainForm).Assembly.Location + "'");
+			Registry.LocalMachine.DeleteSubKeyTree("Software\\ScreenBite", false);
+			Process program = Process.Start("mono", "\"" + typeof(MainForm).Assembly.Location + "\"");
 			try
 			{
-				Assert.AreEqual(0, MainFormFixture.Shell(0, "timeout 20 xdotool search --sync --name '^Screen Bite$' && xdotool sleep 1 mousemove 512 384 key ctrl+o sleep 2 type --delay 10 '" + path + "' && xdotool key Return && timeout 20 xdotool search --sync --name 'Application Error'"));
+				Assert.AreEqual(0, MainFormFixture.Shell(0, "timeout 20 xdotool search --sync --name '^Screen Bite$' > /dev/null && xdotool sleep 1 mousemove 512 384 key ctrl+o sleep 2 type --delay 10 '" + path + "' && xdotool key Return && timeout 20 xdotool search --sync --name 'Application Error' > /dev/null"));
 				Assert.IsFalse(program.HasExited);
 			}
 			finally

@@ -1,8 +1,5 @@
 namespace ScreenBite
 {
-	using System;
-	using System.Drawing;
-	using System.ComponentModel;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -10,8 +7,6 @@ namespace ScreenBite
 	/// </summary>
 	public class AboutForm : System.Windows.Forms.Form
 	{
-		private System.ComponentModel.Container components = null;
-
 		private System.Windows.Forms.Label infoLabel;
 
 		private System.Windows.Forms.Button okButton;
@@ -19,17 +14,7 @@ namespace ScreenBite
 		public AboutForm()
 		{
 			InitializeComponent();
-			infoLabel.Text = "Screen Bite\nVersion " + Application.ProductVersion;
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if(disposing)
-			{
-				if(components != null) 
-					components.Dispose();
-			}
-			base.Dispose(disposing);
+			infoLabel.Text = Application.ProductName + "\nVersion " + Application.ProductVersion;
 		}
 
 		private void InitializeComponent()

@@ -1,8 +1,5 @@
 namespace ScreenBite
 {
-	using System;
-	using System.Drawing;
-	using System.ComponentModel;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -13,21 +10,9 @@ namespace ScreenBite
 	{
 		public System.Windows.Forms.PictureBox BitePictureBox;
 
-		private System.ComponentModel.Container components = null;
-
 		public BiteForm()
 		{
 			InitializeComponent();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if(disposing)
-			{
-				if(components != null) 
-					components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()

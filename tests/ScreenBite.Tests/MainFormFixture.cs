@@ -46,7 +46,7 @@ namespace ScreenBite.Tests
 			Pump(200);
 		}
 
-		protected string OpenGreenPicture()
+		protected void OpenGreenPicture()
 		{
 			string path = Path.Combine(folder, "green.png");
 			using (Bitmap picture = new Bitmap(30, 20))
@@ -56,7 +56,6 @@ namespace ScreenBite.Tests
 				picture.Save(path, ImageFormat.Png);
 			}
 			ClickWithFileName("fileOpenMenuItem", path);
-			return path;
 		}
 
 		[TearDown]

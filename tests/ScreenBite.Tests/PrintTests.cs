@@ -5,7 +5,6 @@ namespace ScreenBite.Tests
 	using System.Drawing.Printing;
 	using System.IO;
 	using System.Reflection;
-	using System.Text.RegularExpressions;
 	using System.Threading;
 	using NUnit.Framework;
 

@@ -26,7 +26,7 @@ namespace ScreenBite
 			// A bool passed to SetValue is stored as the string "True" or "False", so it is
 			// converted back rather than cast.
 			MainForm.AppSettings.hideCaptureWindow = Convert.ToBoolean(key.GetValue("HideCaptureWindow", true));
-			Registry.LocalMachine.Close();
+			key.Close();
 		}
 
 		/// <summary>
@@ -34,9 +34,9 @@ namespace ScreenBite
 		/// </summary>
 		private static RegistryKey GetRegistryKey(string subkey)
 		{
-			RegistryKey key = Registry.LocalMachine.OpenSubKey(subkey, true);
+			RegistryKey key = Registry.CurrentUser.OpenSubKey(subkey, true);
 			if(key == null)
-				key = Registry.LocalMachine.CreateSubKey(subkey);
+				key = Registry.CurrentUser.CreateSubKey(subkey);
 			return key;
 		}
 
@@ -48,7 +48,7 @@ namespace ScreenBite
 			key.SetValue("WindowHeight", MainForm.AppSettings.windowHeight);
 			key.SetValue("WindowWidth", MainForm.AppSettings.windowWidth);
 			key.SetValue("HideCaptureWindow", MainForm.AppSettings.hideCaptureWindow);
-			Registry.LocalMachine.Close();
+			key.Close();
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace ScreenBite.Tests
 			if (Directory.Exists(folder))
 				Directory.Delete(folder, true);
 			Directory.CreateDirectory(folder);
-			Registry.LocalMachine.DeleteSubKeyTree("Software\\ScreenBite", false);
+			Registry.CurrentUser.DeleteSubKeyTree("Software\\ScreenBite", false);
 			form = new MainForm();
 			form.Show();
 			Pump(300);

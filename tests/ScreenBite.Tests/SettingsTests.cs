@@ -2,6 +2,7 @@ namespace ScreenBite.Tests
 {
 	using System.Drawing;
 	using System.Windows.Forms;
+	using Microsoft.Win32;
 	using NUnit.Framework;
 
 	[TestFixture]
@@ -24,6 +25,8 @@ namespace ScreenBite.Tests
 			form.Bounds = new Rectangle(40, 50, 520, 460);
 			Pump(200);
 			Click("fileExitMenuItem");
+			using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\ScreenBite\\Settings"))
+				Assert.AreEqual(40, key.GetValue("WindowLeft"));
 			MainForm.AppSettings.hideCaptureWindow = true;
 
 			form = new MainForm();

@@ -44,7 +44,7 @@ namespace ScreenBite.Tests
 		{
 			string path = Path.Combine(Path.GetTempPath(), "not-a-picture.png");
 			File.WriteAllText(path, "not a picture");
-			Registry.LocalMachine.DeleteSubKeyTree("Software\\ScreenBite", false);
+			Registry.CurrentUser.DeleteSubKeyTree("Software\\ScreenBite", false);
 			Process program = Process.Start("mono", "\"" + typeof(MainForm).Assembly.Location + "\"");
 			try
 			{

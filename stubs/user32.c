@@ -1,7 +1,6 @@
 /* Stand-in for the members of Windows' user32.dll that ScreenBite P/Invokes, built on Xlib as
  * libuser32.so beside ScreenBite.exe, where Mono finds it for DllImport("user32.dll"). Under
  * Mono's X11 driver a Control.Handle is an X window id, so each member works on the X display. */
-#include <stdint.h>
 #include <X11/Xlib.h>
 #include <X11/keysym.h>
 
@@ -119,7 +118,7 @@ static void expose_tree(Window window)
 }
 
 /* A zero window repaints every window on the screen. */
-void InvalidateRect(Window window, void *rect, int64_t erase)
+void InvalidateRect(Window window, void *rect, int erase)
 {
 	if (!open_display())
 		return;

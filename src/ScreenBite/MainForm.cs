@@ -827,7 +827,7 @@ namespace ScreenBite
 		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint="GetKeyState", ExactSpelling=true, CharSet=System.Runtime.InteropServices.CharSet.Auto)]
 		public static extern short GetKeyState(int keyCode);
 		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint="InvalidateRect")]
-		public static extern void InvalidateRect(IntPtr hwnd, IntPtr lpRect, Int64 bErase);
+		public static extern void InvalidateRect(IntPtr hwnd, IntPtr lpRect, Int32 bErase);
 
 		#region Protected/internal properties
 

@@ -113,7 +113,7 @@ namespace ScreenBite
 		public static extern bool GetWindowRect(IntPtr hwnd, ref RECT lpRect);
 
 		[DllImport("user32.dll")]
-		public static extern void InvalidateRect(IntPtr hwnd, IntPtr lpRect, long bErase);
+		public static extern void InvalidateRect(IntPtr hwnd, IntPtr lpRect, int bErase);
 
 		[DllImport("gdi32.dll")]
 		public static extern IntPtr Rectangle(IntPtr hdc, long X1, long Y1, long X2, long Y2);

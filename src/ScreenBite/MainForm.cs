@@ -1344,7 +1344,7 @@ namespace ScreenBite
 				// Closing a shot updates the menu and toolbar state through SetAppState, as for
 				// captures.
 				frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
-				((BiteForm) frmNewForm).BitePictureBox.Image = Image.FromFile(openFileDialog.FileName);
+				((BiteForm) frmNewForm).BitePictureBox.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog.FileName)));
 				frmNewForm.Show();
 			}
 			this.SetAppState();

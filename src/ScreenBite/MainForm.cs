@@ -960,6 +960,8 @@ namespace ScreenBite
 			Application.DoEvents();
 			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureRectangle(((RectangleForm) frmRectangle).SelectRectangle);
 			frmRectangle.Close();
+			frmRectangle.Dispose();
+			frmRectangle.BackgroundImage.Dispose();
 
 			if (AppSettings.hideCaptureWindow)
 			{
@@ -1450,6 +1452,7 @@ namespace ScreenBite
 						imageFormat = ImageFormat.Png; 
 						break;
 					case ".tif":
+					case ".tiff":
 						imageFormat = ImageFormat.Tiff; 
 						break;
 					case ".wmf":

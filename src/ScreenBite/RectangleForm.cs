@@ -155,7 +155,7 @@ namespace ScreenBite
 		private void SelectForm_Load(object sender, System.EventArgs e)
 		{
 			infoLabel.Visible = false;
-			Cursor.Current = Cursors.Cross;
+			this.Cursor = Cursors.Cross;
 			haveMouse = false;
 		}
 

@@ -125,14 +125,14 @@ namespace ScreenBite
 			this.Name = "RectangleForm";
 			this.ShowInTaskbar = false;
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.SelectForm_MouseDown);
-			this.Load += new System.EventHandler(this.SelectForm_Load);
-			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.SelectForm_MouseUp);
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.SelectForm_MouseMove);
+			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.RectangleForm_MouseDown);
+			this.Load += new System.EventHandler(this.RectangleForm_Load);
+			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.RectangleForm_MouseUp);
+			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.RectangleForm_MouseMove);
 			this.ResumeLayout(false);
 		}
 
-		private void SelectForm_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void RectangleForm_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			haveMouse = true;
 			originalPoint.X = e.X;
@@ -152,14 +152,14 @@ namespace ScreenBite
 			infoLabel.Visible = true;
 		}
 
-		private void SelectForm_Load(object sender, System.EventArgs e)
+		private void RectangleForm_Load(object sender, System.EventArgs e)
 		{
 			infoLabel.Visible = false;
 			this.Cursor = Cursors.Cross;
 			haveMouse = false;
 		}
 
-		private void SelectForm_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void RectangleForm_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			Point point = new Point(e.X, e.Y);
 			if(haveMouse)
@@ -174,7 +174,7 @@ namespace ScreenBite
 			}
 		}
 
-		private void SelectForm_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void RectangleForm_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			haveMouse = false;
 			if(lastPoint.X != -1)

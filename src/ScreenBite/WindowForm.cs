@@ -166,7 +166,7 @@ namespace ScreenBite
 			}
 		}
 
-		unsafe private void selectPictureBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void selectPictureBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// A zero handle invalidates every window, so the last inverted frame is repainted
 			// away.

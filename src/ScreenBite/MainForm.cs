@@ -905,14 +905,14 @@ namespace ScreenBite
 			}
 
 			// Capture the active window
-			Form frmNewForm = new BiteForm();
+			BiteForm frmNewForm = new BiteForm();
 			frmNewForm.MdiParent = this;
 			// The counter only grows, so names stay unique even after earlier shots are closed.
 			// Files that are opened use their file name instead and do not advance it.
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
 			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
-			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureActiveWindow();
+			frmNewForm.BitePictureBox.Image = CaptureImage.CaptureActiveWindow();
 
 			// The main window is shown again only after the image has been grabbed, so it never
 			// appears in its own capture.
@@ -944,13 +944,13 @@ namespace ScreenBite
 			}
 
 			// Capture the rectangle
-			Form frmRectangle = new RectangleForm();
+			RectangleForm frmRectangle = new RectangleForm();
 			// The whole screen is frozen into the selection form's background before it opens. The
 			// user then drags over a still image rather than the live desktop.
 			frmRectangle.BackgroundImage = CaptureImage.CaptureScreen();
 			frmRectangle.ShowDialog(this);
 
-			Form frmNewForm = new BiteForm();
+			BiteForm frmNewForm = new BiteForm();
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
@@ -958,7 +958,7 @@ namespace ScreenBite
 			// Pending messages are handled so the closed selection dialog is gone before the
 			// selected area is read.
 			Application.DoEvents();
-			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureRectangle(((RectangleForm) frmRectangle).SelectRectangle);
+			frmNewForm.BitePictureBox.Image = CaptureImage.CaptureRectangle(frmRectangle.SelectRectangle);
 			frmRectangle.Close();
 			frmRectangle.Dispose();
 			frmRectangle.BackgroundImage.Dispose();
@@ -991,12 +991,12 @@ namespace ScreenBite
 			}
 
 			// Capture the screen
-			Form frmNewForm = new BiteForm();
+			BiteForm frmNewForm = new BiteForm();
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
 			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
-			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureScreen();
+			frmNewForm.BitePictureBox.Image = CaptureImage.CaptureScreen();
 
 			if (AppSettings.hideCaptureWindow)
 			{
@@ -1026,7 +1026,7 @@ namespace ScreenBite
 			}
 
 			// Capture the selected window
-			Form frmWindowForm = new WindowForm();
+			WindowForm frmWindowForm = new WindowForm();
 			// The window picker is modal. The rectangle is read after it returns, and the repaint
 			// and sleep below clear the picker from the screen before the grab.
 			frmWindowForm.ShowDialog(this);
@@ -1038,14 +1038,14 @@ namespace ScreenBite
 			// Allow some time to update
 			Thread.Sleep(100);
 
-			Rectangle rectangle = ((WindowForm) frmWindowForm).SelectRectangle;
-			Form frmNewForm = new BiteForm();
+			Rectangle rectangle = frmWindowForm.SelectRectangle;
+			BiteForm frmNewForm = new BiteForm();
 			frmNewForm.MdiParent = this;
 			this.childCount += 1;
 			frmNewForm.Text = "Bite" + childCount.ToString();
 			frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
 			Application.DoEvents();
-			((BiteForm) frmNewForm).BitePictureBox.Image = CaptureImage.CaptureRectangle(rectangle);
+			frmNewForm.BitePictureBox.Image = CaptureImage.CaptureRectangle(rectangle);
 			frmWindowForm.Close();
 
 			if (AppSettings.hideCaptureWindow)
@@ -1340,13 +1340,13 @@ namespace ScreenBite
 			openFileDialog.Title = "Open";
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				Form frmNewForm = new BiteForm();
+				BiteForm frmNewForm = new BiteForm();
 				frmNewForm.MdiParent = this;
 				frmNewForm.Text = Path.GetFileName(openFileDialog.FileName);
 				// Closing a shot updates the menu and toolbar state through SetAppState, as for
 				// captures.
 				frmNewForm.Disposed += new EventHandler(BiteFormDisposed);
-				((BiteForm) frmNewForm).BitePictureBox.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog.FileName)));
+				frmNewForm.BitePictureBox.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog.FileName)));
 				frmNewForm.Show();
 			}
 			this.SetAppState();

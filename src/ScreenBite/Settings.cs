@@ -19,8 +19,8 @@ namespace ScreenBite
 		{
 			RegistryKey key = GetRegistryKey("Software\\ScreenBite\\Settings");
 			Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
-			MainForm.AppSettings.windowLeft = (int)key.GetValue("WindowLeft", (object)((workingArea.Width - 496) / 2));
-			MainForm.AppSettings.windowTop = (int)key.GetValue("WindowTop", (object)((workingArea.Height - 436) / 2));
+			MainForm.AppSettings.windowLeft = (int)key.GetValue("WindowLeft", (workingArea.Width - 496) / 2);
+			MainForm.AppSettings.windowTop = (int)key.GetValue("WindowTop", (workingArea.Height - 436) / 2);
 			MainForm.AppSettings.windowHeight = (int)key.GetValue("WindowHeight", 436);
 			MainForm.AppSettings.windowWidth = (int)key.GetValue("WindowWidth", 496);
 			// A bool passed to SetValue is stored as the string "True" or "False", so it is

@@ -1500,11 +1500,11 @@ namespace ScreenBite
 		private void mainTimer_Tick(object sender, System.EventArgs e)
 		{
 			// Checks the Caps Lock, Insert, and Num Lock keys.
-			bool isCaps = (MainForm.GetKeyState(0x14) & 0xffff) != 0;
+			bool isCaps = (MainForm.GetKeyState((int)Keys.CapsLock) & 0xffff) != 0;
 			// GetKeyState sets the high bit while a key is down and the low bit while it is
 			// toggled on. The 0xffff mask counts either one.
-			bool isInsert = (MainForm.GetKeyState(0x2d) & 0xffff) != 0;
-			bool isNum = (MainForm.GetKeyState(0x90) & 0xffff) != 0;
+			bool isInsert = (MainForm.GetKeyState((int)Keys.Insert) & 0xffff) != 0;
+			bool isNum = (MainForm.GetKeyState((int)Keys.NumLock) & 0xffff) != 0;
 
 			// Update the Caps Lock, Insert, and Num Lock panels.
 			if (capsStatusBarPanel != null)
@@ -1658,7 +1658,6 @@ namespace ScreenBite
 					}
 				}
 
-				SizeF textSize = e.Graphics.MeasureString(strHotKey, SystemInformation.MenuFont);
 				// The shortcut is right-aligned. It ends two "X" widths before the right edge of
 				// the item, which leaves a margin.
 				e.Graphics.DrawString(strHotKey, SystemInformation.MenuFont, drawBrush, e.Bounds.Right - (int)e.Graphics.MeasureString(strHotKey + "XX", SystemInformation.MenuFont).Width, e.Bounds.Top + 1, stringFormat); 
@@ -1751,7 +1750,7 @@ namespace ScreenBite
 			optionsHideMenuItem.Checked = AppSettings.hideCaptureWindow;
 			// Commands that need an image are enabled only while an active child exists and is
 			// visible.
-			bool hasmdichildren = this.ActiveMdiChild == null  ? false : (this.ActiveMdiChild.Visible ?  true : false);
+			bool hasmdichildren = this.ActiveMdiChild != null && this.ActiveMdiChild.Visible;
 			this.fileCloseMenuItem.Enabled = hasmdichildren;
 			this.fileSaveMenuItem.Enabled = hasmdichildren;
 			this.filePreviewMenuItem.Enabled = hasmdichildren;
